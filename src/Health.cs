@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class Health : MonoBehaviour {
+	public GameObject fire;
+	public ToRagdollTest r;
+	public Transform helthBar; 
+	public Transform foolStep;
+	public float helthEnemy = 100; 
+	private int deathHandled = 0; 
+	private float timer;	
+	public static int countEnemyDeath = 0;
+	void Start () {	
+		r	= GetComponent<ToRagdollTest>();
+		// The counter is static, and every Health that starts resets it to 0.
+		countEnemyDeath = 0;
+	}
+
+	void Update () {
+		// Bar width is health / 100, clamped at 0.
+		float healt = helthEnemy / 100;
+		if(healt <= 0){
+			healt = 0;
+		}
+		helthBar.localScale = new Vector3(healt, helthBar.localScale.y, helthBar.localScale.z);
+		if(helthEnemy <= 0){
+			timer += Time.deltaTime;
+			// deathHandled makes the death effects run once. The object is removed 4 seconds after
+			// death.
+			if(deathHandled == 0){
+				GameObject f  = Instantiate (fire, foolStep.position , foolStep.rotation) as GameObject;
+				f.transform.parent = foolStep;
+				r.Dead ();
+				countEnemyDeath ++;
+				Movedragon.healthFull = 0;
+				Movedragon.waterFull = 0;
+				deathHandled++;
+			}
+			if(timer > 4){
+				Destroy (gameObject);
+			}
+		}
+
+	}
+
+	public void Death(float min){
+		helthEnemy-= min;
+	}
+}
