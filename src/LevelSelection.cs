@@ -186,6 +186,7 @@ public class LevelSelection : MonoBehaviour {
 	/// </summary>
 	void play()
 	{
+		play1=true;
 		lodingpage.SetActiveRecursively(true);
 		btn1.SetActiveRecursively(false);
 		btn2.SetActiveRecursively(false);
