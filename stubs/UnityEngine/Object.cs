@@ -105,9 +105,6 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component> ();
 		readonly Transform _transform;
 
-		public GameObject () : this ("New Game Object") {
-		}
-
 		public GameObject (string name) {
 			this.name = name;
 			_transform = new Transform ();
