@@ -4,7 +4,7 @@ using UnityEngine;
 
 // The host, in Unity's place: it builds each scene that the scripts load, runs frames of 0.02 s,
 // and acts as a player's thumb and the physics engine would, on a short fixed script.
-//   dotnet run --project example                       the menu, stage 1 of the dragon
+//   dotnet run --project example                       the menu, then Level1 with the dragon
 //   dotnet run --project example -- LevelSelectionfly  the parachute stages
 public static class Program {
 	const float frame = 0.02f;
@@ -139,12 +139,12 @@ public static class Program {
 	}
 
 	// A tap on a button sends its method to the receiver, while the button is enabled.
-	static void Tap (MonoBehaviour receiver, string method, EasyButton button = null) {
+	public static void Tap (MonoBehaviour receiver, string method, EasyButton button = null) {
 		if (button == null || button.enable)
 			receiver.gameObject.SendMessage (method);
 	}
 
-	static void Touch (MonoBehaviour receiver, string message, GameObject other) {
+	public static void Touch (MonoBehaviour receiver, string message, GameObject other) {
 		receiver.gameObject.SendMessage (message, new Collision (other));
 	}
 

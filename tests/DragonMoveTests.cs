@@ -35,11 +35,11 @@ public class DragonMoveTests {
 
 	[Fact]
 	public void RunTogglesAndGoesAtEightUntilTheRunBarDrains () {
-		Scene.Tap (dragon, "Run");
-		Scene.Tap (dragon, "Run");
+		Program.Tap (dragon, "Run");
+		Program.Tap (dragon, "Run");
 		Scene.Frames (10);
 		Assert.Equal (0, dragon.transform.position.z);
-		Scene.Tap (dragon, "Run");
+		Program.Tap (dragon, "Run");
 		Scene.Frames (50);
 		Assert.Equal (8, dragon.transform.position.z, 3);
 		Assert.Equal (0.9f, dragon.autoRun.localScale.x, 3);
@@ -55,21 +55,21 @@ public class DragonMoveTests {
 	public void FlyRaisesTheFlightHeightThatFlyUpBtnLetsSink () {
 		DragonMove.canFly = true;
 		for (int i = 0; i < 100; i++)
-			Scene.Tap (dragon, "Fly");
+			Program.Tap (dragon, "Fly");
 		Scene.Frames (1);
 		Assert.Equal (7.5f, dragon.transform.position.y, 3);
 		Assert.True (Clips.IsPlaying ("fly"));
 		for (int i = 0; i < 600; i++)
-			Scene.Tap (dragon, "Fly");
+			Program.Tap (dragon, "Fly");
 		Scene.Frames (1);
 		float high = dragon.transform.position.y;
 		Assert.InRange (high, 40, 40.075f);
-		Scene.Tap (dragon, "FlyUpBtn");
+		Program.Tap (dragon, "FlyUpBtn");
 		Scene.Frames (40);
 		Assert.Equal (high - 1, dragon.transform.position.y, 3);
 		Scene.Frames (1500);
 		Assert.Equal (4, dragon.transform.position.y);
-		Scene.Touch (dragon, "OnCollisionEnter", Scenes.Tagged ("Ground", "Terrain"));
+		Program.Touch (dragon, "OnCollisionEnter", Scenes.Tagged ("Ground", "Terrain"));
 		Assert.False (DragonMove.canFly);
 	}
 
@@ -77,11 +77,11 @@ public class DragonMoveTests {
 	public void LegBetweenCarriesTheTouchedEnemyThenDropsIt () {
 		GameObject sheep = Scenes.Tagged ("Sheep", "Enemy", 0, 0, 2);
 		dragon.gameObject.SendMessage ("OnTriggerStay", sheep.AddComponent<Collider> ());
-		Scene.Tap (dragon, "LegBetween");
+		Program.Tap (dragon, "LegBetween");
 		Assert.Same (dragon.legofDragon, sheep.transform.parent);
 		Assert.True (sheep.GetComponent<Collider> ().isTrigger);
 		Scene.Near (new Vector3 (-0.047f, 0.247f, 0.138f), sheep.transform.localPosition);
-		Scene.Tap (dragon, "LegBetween");
+		Program.Tap (dragon, "LegBetween");
 		Assert.Equal (10, sheep.GetComponent<Rigidbody> ().mass);
 		Scene.Frames (105);
 		Assert.False (sheep);

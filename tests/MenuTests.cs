@@ -10,7 +10,7 @@ public class MenuTests {
 	public void MenuPlayShowsLoadingAndLoadsLevelSelection () {
 		MenuScript2 menu = Scenes.Menu ();
 		Scene.Frames (1);
-		string log = Scene.Output (() => Scene.Tap (menu, "play"));
+		string log = Scene.Output (() => Program.Tap (menu, "play"));
 		Assert.True (menu.loadingobj.activeSelf);
 		Assert.False (menu.btnplaynight.activeSelf);
 		Assert.Contains ("Call The Load", log);
@@ -48,7 +48,7 @@ public class MenuTests {
 		PlayerPrefs.SetInt ("unlockedlevel", 2);
 		LevelSelection selection = Scenes.StageSelection ();
 		Scene.Frames (1);
-		Scene.Tap (selection, "play");
+		Program.Tap (selection, "play");
 		Scene.Frames (2);
 		Assert.True (selection.lodingpage.activeSelf);
 		Assert.False (selection.btn1.activeSelf);
@@ -67,7 +67,7 @@ public class MenuTests {
 	public void ChoosingAStageSavesItAndLoadsItsScene (int stage, string scene) {
 		LevelSelection selection = Scenes.StageSelection ();
 		Scene.Frames (1);
-		Scene.Tap (selection, "down" + stage);
+		Program.Tap (selection, "down" + stage);
 		Scene.Frames (1);
 		Assert.Equal (stage, PlayerPrefs.GetInt ("selectedlevel"));
 		Assert.Equal (scene, Application.loadedLevelName);
@@ -77,8 +77,8 @@ public class MenuTests {
 	public void LevelPlayLoadsTheChosenLevelAndOutlivesTheLoad () {
 		LevelSelectionunlimited selection = Scenes.LevelSelection ();
 		Scene.Frames (1);
-		Scene.Tap (selection, "down3");
-		Scene.Tap (selection, "play");
+		Program.Tap (selection, "down3");
+		Program.Tap (selection, "play");
 		Assert.True (selection.lodingpage.activeSelf);
 		Assert.False (selection.btn1.activeSelf);
 		Scene.Frames (1);
@@ -91,7 +91,7 @@ public class MenuTests {
 	public void LevelPlayWithNoChoiceLoadsLevel1 () {
 		LevelSelectionunlimited selection = Scenes.LevelSelection ();
 		Scene.Frames (1);
-		Scene.Tap (selection, "play");
+		Program.Tap (selection, "play");
 		Scene.Frames (1);
 		Assert.Equal ("Level1", Application.loadedLevelName);
 	}

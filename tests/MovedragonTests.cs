@@ -32,7 +32,7 @@ public class MovedragonTests {
 	[Fact]
 	public void RunGoesAtEighteenUntilTheReleasedStickEmptiesTheRunBar () {
 		Scene.Frames (1);
-		Scene.Tap (dragon, "Run");
+		Program.Tap (dragon, "Run");
 		dragon.JS.JoystickAxis = new Vector2 (0, 1);
 		Scene.Frames (50);
 		Assert.Equal (18, dragon.transform.position.z, 2);
@@ -52,23 +52,23 @@ public class MovedragonTests {
 	[Fact]
 	public void FlyHoldsTheHeightThatTheButtonsMoveWithinFifteenToForty () {
 		Scene.Frames (1);
-		Scene.Tap (dragon, "Fly");
+		Program.Tap (dragon, "Fly");
 		Scene.Frames (1);
 		Assert.Equal (2, dragon.transform.position.y, 3);
 		Assert.True (Clips.IsPlaying ("fly"));
 		Assert.False (dragon.flyBtn.enable);
 		Assert.True (dragon.flyUpBtn.enable && dragon.flyDownBtn.enable);
 		for (int i = 0; i < 600; i++)
-			Scene.Tap (dragon, "FlyUp");
+			Program.Tap (dragon, "FlyUp");
 		Scene.Frames (1);
 		Assert.InRange (dragon.transform.position.y, 40, 40.075f);
 		for (int i = 0; i < 600; i++)
-			Scene.Tap (dragon, "FlyDown");
-		Scene.Tap (dragon, "Run");
+			Program.Tap (dragon, "FlyDown");
+		Program.Tap (dragon, "Run");
 		Scene.Frames (1);
 		Assert.Equal (15, dragon.transform.position.y, 3);
 		Assert.True (Clips.IsPlaying ("flyfast"));
-		Scene.Touch (dragon, "OnCollisionEnter", Scenes.Tagged ("Ground", "Terrain"));
+		Program.Touch (dragon, "OnCollisionEnter", Scenes.Tagged ("Ground", "Terrain"));
 		Assert.False (Movedragon.canFly);
 		Assert.True (dragon.flyBtn.enable);
 		Assert.False (dragon.flyUpBtn.enable || dragon.flyDownBtn.enable);
@@ -89,8 +89,8 @@ public class MovedragonTests {
 		EnemyScript soldier = Scenes.Soldier (dragon.transform, Scenes.Path (new Vector3 (0, 0, 30)), 0, 10);
 		Health health = soldier.GetComponent<Health> ();
 		Scene.Frames (1);
-		Scene.Tap (dragon, "Fire");
-		Scene.Tap (dragon, "Fire");
+		Program.Tap (dragon, "Fire");
+		Program.Tap (dragon, "Fire");
 		Transform flame = dragon.FireStartPoint.Cast<Transform> ().Single ();
 		Scene.Near (dragon.FireStartPoint.position, flame.position);
 		Scene.Frames (1);
@@ -108,7 +108,7 @@ public class MovedragonTests {
 		target.tag = "EnemyDragon";
 		Health health = target.GetComponent<Health> ();
 		Scene.Frames (1);
-		Scene.Tap (dragon, "Fire");
+		Program.Tap (dragon, "Fire");
 		Scene.Frames (1);
 		Assert.Equal (98.5f, health.helthEnemy, 3);
 		target.transform.position = new Vector3 (0, 0, 18.5f);
@@ -160,17 +160,17 @@ public class MovedragonTests {
 	public void ABiteKillsTheTouchedSheepWhichIsCarriedThenDropped () {
 		SheepScript sheep = Scenes.Sheep (dragon.transform, Scenes.Path (new Vector3 (0, 0, 30)), 0, 3);
 		Scene.Frames (1);
-		Scene.Tap (dragon, "LegBetween");
+		Program.Tap (dragon, "LegBetween");
 		Assert.True (Clips.IsPlaying ("attack1"));
 		dragon.gameObject.SendMessage ("OnTriggerStay", sheep.GetComponent<Collider> ());
 		Assert.True (sheep.sheepDeath);
-		Scene.Tap (dragon, "BiteUp");
+		Program.Tap (dragon, "BiteUp");
 		Assert.False (Movedragon.bite);
-		Scene.Tap (dragon, "Land");
+		Program.Tap (dragon, "Land");
 		Assert.Same (dragon.legofDragon, sheep.transform.parent);
 		Assert.True (sheep.GetComponent<Collider> ().isTrigger);
 		Scene.Near (new Vector3 (-0.047f, 0.247f, 0.138f), sheep.transform.localPosition);
-		Scene.Tap (dragon, "LegBetween");
+		Program.Tap (dragon, "LegBetween");
 		Assert.Equal (10, sheep.GetComponent<Rigidbody> ().mass);
 		Scene.Frames (95);
 		Assert.True (sheep);

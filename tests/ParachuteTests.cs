@@ -35,10 +35,10 @@ public class ParachuteTests {
 		glider.JS.JoystickAxis = new Vector2 (1, 0);
 		Scene.Frames (50);
 		Assert.Equal (60, glider.transform.eulerAngles.y, 2);
-		Scene.Tap (glider, "Fly");
+		Program.Tap (glider, "Fly");
 		Assert.False (glider.flyBtn.enable);
 		Assert.True (glider.flyUpBtn.enable && glider.flyDownBtn.enable);
-		Scene.Touch (glider, "OnCollisionEnter", Scenes.Tagged ("Ground", "Terrain"));
+		Program.Touch (glider, "OnCollisionEnter", Scenes.Tagged ("Ground", "Terrain"));
 		Scene.Frames (45);
 		Assert.True (glider.transform.FindChild ("parasuit").gameObject.activeSelf);
 		Scene.Frames (10);
@@ -65,7 +65,7 @@ public class ParachuteTests {
 		man.JS.JoystickAxis = new Vector2 ();
 		Scene.Frames (1);
 		man.gameObject.SendMessage ("OnTriggerEnter", Scenes.Tagged ("Spot", "parkhere").AddComponent<Collider> ());
-		Scene.Touch (man, "OnCollisionEnter", Scenes.Tagged ("Ground", "Terrain"));
+		Program.Touch (man, "OnCollisionEnter", Scenes.Tagged ("Ground", "Terrain"));
 		Scene.Frames (55);
 		Assert.False (man.transform.FindChild ("parasuit").gameObject.activeSelf);
 		Assert.Equal ("Level Cleared", man.GO.text);
@@ -97,7 +97,7 @@ public class ParachuteTests {
 			if (contact == "exit")
 				man.gameObject.SendMessage ("OnTriggerExit", other.AddComponent<Collider> ());
 			else if (contact == "water" || contact == "Terrain" || contact == "stopcollider")
-				Scene.Touch (man, "OnCollisionEnter", other);
+				Program.Touch (man, "OnCollisionEnter", other);
 			else
 				man.gameObject.SendMessage ("OnTriggerEnter", other.AddComponent<Collider> ());
 			if (contact == "stopcollider") {

@@ -6,7 +6,8 @@ using Xunit;
 // The engine is one static scene, so the tests run one at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// Objects are built with the example's Scenes, as the game's scene files would hold them.
+// Objects are built with the example's Scenes, as the game's scene files would hold them, and
+// tapped and touched with the example's Program.Tap and Program.Touch.
 static class Scene {
 	// Loads an empty level, removing the menus that outlive loads, and puts back what the game
 	// keeps in statics and saved progress.
@@ -27,14 +28,6 @@ static class Scene {
 	public static void Frames (int count) {
 		for (int i = 0; i < count; i++)
 			Engine.Step (0.02f);
-	}
-
-	public static void Tap (Component receiver, string method) {
-		receiver.gameObject.SendMessage (method);
-	}
-
-	public static void Touch (Component receiver, string message, GameObject other) {
-		receiver.gameObject.SendMessage (message, new Collision (other));
 	}
 
 	// What the scripts write out while the action runs.
