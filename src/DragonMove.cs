@@ -234,7 +234,7 @@ public class DragonMove : MonoBehaviour {
         healthBar.localScale = new Vector3(playerHealth / 100, healthBar.localScale.y, healthBar.localScale.z);
         // After any enemy kill, health regrows 0.15 per frame, about 667 frames from 0 to 100. It
         // then stops until healthFull is set back to 0.
-        if ((Health.countEnemyDeath > 0) && healthFull == 0)
+        if ((Health.countEnemyDeath > 0) && healthFull == 0 && playerHealth > 0)
         {
             if (playerHealth < 100)
             {

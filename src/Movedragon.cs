@@ -241,7 +241,7 @@ public class Movedragon : MonoBehaviour
 
         healthBar.localScale = new Vector3(playerHealth / 100, healthBar.localScale.y, healthBar.localScale.z);
 
-        if (Health.countEnemyDeath > 0 && healthFull == 0)
+        if (Health.countEnemyDeath > 0 && healthFull == 0 && playerHealth > 0)
         {
             if (playerHealth < 100)
                 playerHealth += 0.15f;

@@ -142,7 +142,9 @@ public class MovedragonTests {
 	}
 
 	[Fact]
-	public void AtNoHealthTheDragonDiesAndLevelSelectionLoadsTwoSecondsLater () {
+	public void AtNoHealthTheDragonDiesEvenWhileRegrowingAndLevelSelectionLoadsTwoSecondsLater () {
+		dragon.playerHealth = 50;
+		Scenes.Soldier (dragon.transform, Scenes.Path (new Vector3 (0, 0, 30)), 0, 20).GetComponent<Health> ().Death (100);
 		Scene.Frames (1);
 		dragon.GetComponent<PlayerHealth> ().Death (100);
 		Scene.Frames (1);
