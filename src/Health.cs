@@ -32,6 +32,7 @@ public class Health : MonoBehaviour {
 				r.Dead ();
 				countEnemyDeath ++;
 				Movedragon.healthFull = 0;
+				DragonMove.healthFull = 0;
 				Movedragon.waterFull = 0;
 				deathHandled++;
 			}

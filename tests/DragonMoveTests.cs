@@ -74,6 +74,16 @@ public class DragonMoveTests {
 	}
 
 	[Fact]
+	public void EachKillLetsHealthRegrowToAHundredAgain () {
+		for (int kill = 0; kill < 2; kill++) {
+			dragon.playerHealth = 80;
+			Scenes.Soldier (dragon.transform, Scenes.Path (new Vector3 (0, 0, 30)), 0, 20).GetComponent<Health> ().Death (100);
+			Scene.Frames (140);
+			Assert.Equal (100, dragon.playerHealth);
+		}
+	}
+
+	[Fact]
 	public void LegBetweenCarriesTheTouchedEnemyThenDropsIt () {
 		GameObject sheep = Scenes.Tagged ("Sheep", "Enemy", 0, 0, 2);
 		dragon.gameObject.SendMessage ("OnTriggerStay", sheep.AddComponent<Collider> ());
