@@ -87,11 +87,11 @@ public class DragonMove : MonoBehaviour {
         }
         // The first matching branch wins. When v is 0, movementSpeed keeps its last value, which
         // is harmless because Translate multiplies by v.
-        if ((v != 0) && !canRun)
+        if ((v != 0) && !canRun && !canFly)
         {
             movementSpeed = 5;
         }
-        else if (canRun && v != 0)
+        else if (canRun && v != 0 && !canFly)
         {
             movementSpeed = 8;
         }

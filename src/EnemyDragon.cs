@@ -52,9 +52,9 @@ public class EnemyDragon : MonoBehaviour
                 // target.
                 transform.localRotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 5.0f);
                 timeForFire = timeForFire + Time.deltaTime;
-                // A breath starts each time a full breath clip length has built up, and the
-                // counter then restarts from 0.
-                if (flyBreathFireAnimation.length <= timeForFire)
+                // A breath starts once a full breath clip length has built up and the last breath
+                // has ended, and the counter then restarts from 0.
+                if (flyBreathFireAnimation.length <= timeForFire && fireWait == 0)
                 {
                     canFire = true;
                     timeForFire = 0;

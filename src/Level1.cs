@@ -20,7 +20,7 @@ public class Level1 : MonoBehaviour {
     {
         enemyDie.text = "EnemyDie:" + Health.countEnemyDeath;
 
-        if (Health.countEnemyDeath == 6)
+        if (Health.countEnemyDeath == 6 && !levelComplete)
         {
             levelComplete = true;
             StartCoroutine(LevelComplete());

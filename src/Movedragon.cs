@@ -97,13 +97,13 @@ public class Movedragon : MonoBehaviour
             v = 0;
     
 
-        if (v != 0 && !canRun)
+        if (v != 0 && !canRun && !canFly)
             movementSpeed = 5;
 
-        else if (canRun && v != 0)
+        else if (canRun && v != 0 && !canFly)
             movementSpeed = 18;
 
-        else if (v != 0 && canFly)
+        else if (v != 0 && canFly && !canFlyFast)
             movementSpeed = 22;
 
         else if (v != 0 && canFly && canFlyFast)
@@ -255,7 +255,7 @@ public class Movedragon : MonoBehaviour
         }
 
 
-        if (playerHealth <= 0 )
+        if (playerHealth <= 0 && !gameOver)
         {
             gameOver = true;
             StartCoroutine(GameOver());

@@ -182,7 +182,11 @@ public class Movewithoutparameter : MonoBehaviour
 		{
 			ismycollided=true;
 			mycurrv=0;
-			StartCoroutine(processforland());
+			if(iscollide==false)
+			{
+				iscollide=true;
+				StartCoroutine(processforland());
+			}
 		}
 		
 		

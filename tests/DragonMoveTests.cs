@@ -56,7 +56,8 @@ public class DragonMoveTests {
 		DragonMove.canFly = true;
 		for (int i = 0; i < 100; i++)
 			Program.Tap (dragon, "Fly");
-		Scene.Frames (1);
+		Scene.Frames (50);
+		Assert.Equal (12, dragon.transform.position.z, 3);
 		Assert.Equal (7.5f, dragon.transform.position.y, 3);
 		Assert.True (Clips.IsPlaying ("fly"));
 		for (int i = 0; i < 600; i++)

@@ -65,7 +65,8 @@ public class MovedragonTests {
 		for (int i = 0; i < 600; i++)
 			Program.Tap (dragon, "FlyDown");
 		Program.Tap (dragon, "Run");
-		Scene.Frames (1);
+		Scene.Frames (51);
+		Assert.Equal (28.2f, dragon.transform.position.z, 2);
 		Assert.Equal (15, dragon.transform.position.y, 3);
 		Assert.True (Clips.IsPlaying ("flyfast"));
 		Program.Touch (dragon, "OnCollisionEnter", Scenes.Tagged ("Ground", "Terrain"));
