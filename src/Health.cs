@@ -17,18 +17,18 @@ public class Health : MonoBehaviour {
 
 	void Update () {
 		// Bar width is health / 100, clamped at 0.
-		float healt = helthEnemy / 100;
-		if(healt <= 0){
-			healt = 0;
+		float barWidth = helthEnemy / 100;
+		if(barWidth <= 0){
+			barWidth = 0;
 		}
-		helthBar.localScale = new Vector3(healt, helthBar.localScale.y, helthBar.localScale.z);
+		helthBar.localScale = new Vector3(barWidth, helthBar.localScale.y, helthBar.localScale.z);
 		if(helthEnemy <= 0){
 			timer += Time.deltaTime;
 			// deathHandled makes the death effects run once. The object is removed 4 seconds after
 			// death.
 			if(deathHandled == 0){
-				GameObject f  = Instantiate (fire, foolStep.position , foolStep.rotation) as GameObject;
-				f.transform.parent = foolStep;
+				GameObject flame  = Instantiate (fire, foolStep.position , foolStep.rotation) as GameObject;
+				flame.transform.parent = foolStep;
 				r.Dead ();
 				countEnemyDeath ++;
 				Movedragon.healthFull = 0;

@@ -51,7 +51,7 @@ public class Movedragon : MonoBehaviour
     private int fireWait;
     RaycastHit hit;
 
-    private int a = 0;
+    private int deathPlayed = 0;
     public static int healthFull = 0;
     public static int waterFull = 0;
 
@@ -226,12 +226,12 @@ public class Movedragon : MonoBehaviour
 
         if (playerHealth <= 0)
         {
-            if (a == 0)
+            if (deathPlayed == 0)
             {
                 _animation.Stop();
                 _animation.CrossFade(deathAnimation.name);
                 
-                a++;
+                deathPlayed++;
             }
 
             playerHealth = 0;
@@ -380,19 +380,19 @@ public class Movedragon : MonoBehaviour
 
     IEnumerator Fire()
     {
-        GameObject aa = null;
+        GameObject fire = null;
 
         if (fireWait == 0)
         {
             canFire = true;
-            aa = Instantiate(FireEmitte, FireStartPoint.position, FireStartPoint.rotation) as GameObject;
-            aa.transform.parent = FireStartPoint;
+            fire = Instantiate(FireEmitte, FireStartPoint.position, FireStartPoint.rotation) as GameObject;
+            fire.transform.parent = FireStartPoint;
             fireWait++;
 
             yield return new WaitForSeconds(breathFireAnimation.length);
             canFire = false;
             fireWait = 0;
-            Destroy(aa);
+            Destroy(fire);
         }
     }
 

@@ -5,7 +5,7 @@ public class PlayerHealth : MonoBehaviour {
     public GameObject fire;
     public Transform foolStep;
 
-    private int a = 0;
+    private int deathHandled = 0;
     private float timer;
 
 	// Use this for initialization
@@ -20,11 +20,11 @@ public class PlayerHealth : MonoBehaviour {
         {
             timer += Time.deltaTime;
 
-            if (a == 0)
+            if (deathHandled == 0)
             {
-                GameObject aa = Instantiate(fire, foolStep.position, foolStep.rotation) as GameObject;
-                aa.transform.parent = foolStep;
-                a++;
+                GameObject flame = Instantiate(fire, foolStep.position, foolStep.rotation) as GameObject;
+                flame.transform.parent = foolStep;
+                deathHandled++;
             }
 
             if (timer > 4.0f)
