@@ -29,12 +29,12 @@ public class AutomachinegunFire : MonoBehaviour {
 				bullet.GetComponent<Rigidbody> ().AddForce (transform.forward * 1000);
 
 				// The latest bullet and flash are removed one second later.
-				StartCoroutine (Des ());
+				StartCoroutine (DestroyShot ());
 			}
 		}
 	}
 
-	IEnumerator Des(){
+	IEnumerator DestroyShot(){
 		yield return new WaitForSeconds (1f);
 		Destroy (bullet);
 		Destroy (muzzel);

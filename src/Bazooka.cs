@@ -17,7 +17,7 @@ public class Bazooka : MonoBehaviour
 	private float timeForFire;
 	private bool load;
 	private GameObject newBullet;
-	private GameObject newBullet1;
+	private GameObject newFireBall;
 
 	/// <summary>
 	/// waypointContainer needs at least one child, because Update indexes waypoints every frame.
@@ -50,25 +50,25 @@ public class Bazooka : MonoBehaviour
 			{
 				animator.SetBool ("Speed", false);
 				timeForFire += Time.deltaTime;
-				float point = animator.GetFloat ("Aim");
+				float aim = animator.GetFloat ("Aim");
 				float fire = animator.GetFloat ("Fire");
 				// A shot needs more than 2 s in range, Fire back near 0 after the previous shot,
 				// and Aim almost full.
-				if (timeForFire > 2f && fire < 0.01 && point > 0.99) {
+				if (timeForFire > 2f && fire < 0.01 && aim > 0.99) {
 					timeForFire = 0;
 					// Fire jumps to 1 here and is damped back toward 0 in the else branch.
 					// OnAnimatorIK shifts the bazooka 0.2 × Fire along local x as recoil.
 					animator.SetFloat ("Fire", 1);
 					if ((bullet != null) && (spawm != null)) {
 						
-						newBullet1= Instantiate (FireBall, spawm.transform.position, spawm.transform.rotation) as GameObject;
+						newFireBall= Instantiate (FireBall, spawm.transform.position, spawm.transform.rotation) as GameObject;
 						newBullet = Instantiate (bullet, spawm.transform.position, spawm.transform.rotation) as GameObject;
 						Rigidbody instanceRigidbody = newBullet.GetComponent<Rigidbody> ();
 						if (instanceRigidbody != null) {
 							// Launches at 20 units per second along the spawn point's forward.
 							instanceRigidbody.velocity = spawm.transform.TransformDirection (Vector3.forward * 20);
 						}
-						StartCoroutine (Des());
+						StartCoroutine (DestroyShot());
 					}
 				} else {
 					animator.SetFloat ("Fire", 0, 0.1f, Time.deltaTime);
@@ -87,14 +87,14 @@ public class Bazooka : MonoBehaviour
 	}
 	void OnAnimatorIK (int layerIndex)
 	{
-		float point = animator.GetFloat ("Aim");
+		float aim = animator.GetFloat ("Aim");
 		if (layerIndex == 0 && targetA != null) {
 			Vector3 targetPosition =targetA.transform.position;
 			// Raises the look point by 20% of the distance, so a target 10 units away is looked at
 			// 2 units higher.
 			targetPosition.y = targetPosition.y + 0.2f * (targetPosition - animator.rootPosition).magnitude;
 			animator.SetLookAtPosition (targetPosition);
-			animator.SetLookAtWeight (point, 0.5f, 0.5f, 0f, 0.5f);
+			animator.SetLookAtWeight (aim, 0.5f, 0.5f, 0f, 0.5f);
 
 			if (bazoo != null) 
 			{
@@ -103,7 +103,7 @@ public class Bazooka : MonoBehaviour
 				Vector3 scaleVec = new Vector3 (1, 1, 1);
 				localPos.x -= fire * 0.2f;
 				// The bazooka scales with Aim, so at Aim 0.5 it shows at half size.
-				scaleVec *= point;
+				scaleVec *= aim;
 				bazoo.transform.localScale = scaleVec;
 				bazoo.transform.localPosition = localPos;
 			}
@@ -114,15 +114,15 @@ public class Bazooka : MonoBehaviour
 			{
 				animator.SetIKPosition (AvatarIKGoal.LeftHand, leftHandle.transform.position);
 				animator.SetIKRotation (AvatarIKGoal.LeftHand, leftHandle.transform.rotation);
-				animator.SetIKPositionWeight (AvatarIKGoal.LeftHand, point);
-				animator.SetIKRotationWeight (AvatarIKGoal.LeftHand, point);
+				animator.SetIKPositionWeight (AvatarIKGoal.LeftHand, aim);
+				animator.SetIKRotationWeight (AvatarIKGoal.LeftHand, aim);
 			}
 			if (rightHandle != null) 
 			{
 				animator.SetIKPosition (AvatarIKGoal.RightHand, rightHandle.transform.position);
 				animator.SetIKRotation (AvatarIKGoal.RightHand, rightHandle.transform.rotation);
-				animator.SetIKPositionWeight (AvatarIKGoal.RightHand, point);
-				animator.SetIKRotationWeight (AvatarIKGoal.RightHand, point);
+				animator.SetIKPositionWeight (AvatarIKGoal.RightHand, aim);
+				animator.SetIKRotationWeight (AvatarIKGoal.RightHand, aim);
 			}
 		}
 	}
@@ -139,9 +139,9 @@ public class Bazooka : MonoBehaviour
 			}
 		}
 	}
-	IEnumerator Des(){
+	IEnumerator DestroyShot(){
 		yield return new WaitForSeconds (1f);
 		Destroy (newBullet);
-		Destroy (newBullet1);
+		Destroy (newFireBall);
 	}
 }
