@@ -16,20 +16,19 @@ public class LevelSelection : MonoBehaviour {
 	 public GameObject btn6lock;
 
 	 public GameObject home1;
-	bool play1;
+	bool playing;
 	/// <summary>
-	/// level is the stage last chosen here; Level is the saved progress, and the two differ only by
-	/// case.
+	/// level is the stage last chosen here; unlockedLevel is the saved progress.
 	/// </summary>
 	int level=1;
-	int Level;
+	int unlockedLevel;
 		// Use this for initialization
 	void Start () {
 		// GetInt returns 0 for a missing key, and no Update branch matches 0, so a fresh save
 		// keeps the layout set below with only stage 1 open.
-		Level=PlayerPrefs.GetInt("unlockedlevel");
-		print("Level is"+ Level);
-		play1=false;
+		unlockedLevel=PlayerPrefs.GetInt("unlockedlevel");
+		print("Level is"+ unlockedLevel);
+		playing=false;
 		// SetActiveRecursively toggles the object together with all its children.
 		btn1.SetActiveRecursively(true);
 		btn2.SetActiveRecursively(false);
@@ -43,20 +42,20 @@ public class LevelSelection : MonoBehaviour {
 		btn5lock.SetActiveRecursively(true);
 		btn6.SetActiveRecursively(false);
 		btn6lock.SetActiveRecursively(true);
-		print(Level);
+		print(unlockedLevel);
 
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		// While play1 is false the button layout is reapplied every frame, so progress saved
+		// While playing is false the button layout is reapplied every frame, so progress saved
 		// during play shows without reloading.
-		if(play1==false)
+		if(playing==false)
 		{
 
 		// Saved progress n opens stages 1 through n+1, with each open button's lock hidden; values
 		// 5 through 8 open all six.
-		if(Level==1)
+		if(unlockedLevel==1)
 			{
 			btn1.SetActiveRecursively(true);
 			btn2.SetActiveRecursively(true);
@@ -71,7 +70,7 @@ public class LevelSelection : MonoBehaviour {
 			btn6.SetActiveRecursively(false);
 			btn6lock.SetActiveRecursively(true);
 			}
-		if(Level==2)
+		if(unlockedLevel==2)
 			{
 			btn1.SetActiveRecursively(true);
 			btn2.SetActiveRecursively(true);
@@ -86,7 +85,7 @@ public class LevelSelection : MonoBehaviour {
 			btn6.SetActiveRecursively(false);
 			btn6lock.SetActiveRecursively(true);
 			}
-		if(Level ==  3)
+		if(unlockedLevel ==  3)
 			{
 			btn1.SetActiveRecursively(true);
 			btn2.SetActiveRecursively(true);
@@ -103,7 +102,7 @@ public class LevelSelection : MonoBehaviour {
 
 
 			}
-			if(Level==4)
+			if(unlockedLevel==4)
 			{
 			btn1.SetActiveRecursively(true);
 			btn2.SetActiveRecursively(true);
@@ -118,7 +117,7 @@ public class LevelSelection : MonoBehaviour {
 			btn6.SetActiveRecursively(false);
 			btn6lock.SetActiveRecursively(true);
 			}
-			if(Level==5)
+			if(unlockedLevel==5)
 			{
 			btn1.SetActiveRecursively(true);
 			btn2.SetActiveRecursively(true);
@@ -133,7 +132,7 @@ public class LevelSelection : MonoBehaviour {
 			btn6.SetActiveRecursively(true);
 			btn6lock.SetActiveRecursively(false);
 			}
-			if(Level ==  6)
+			if(unlockedLevel ==  6)
 			{
 			btn1.SetActiveRecursively(true);
 			btn2.SetActiveRecursively(true);
@@ -148,7 +147,7 @@ public class LevelSelection : MonoBehaviour {
 			btn6.SetActiveRecursively(true);
 			btn6lock.SetActiveRecursively(false);
 			}
-			if(Level==7)
+			if(unlockedLevel==7)
 			{
 			btn1.SetActiveRecursively(true);
 			btn2.SetActiveRecursively(true);
@@ -163,7 +162,7 @@ public class LevelSelection : MonoBehaviour {
 			btn6.SetActiveRecursively(true);
 			btn6lock.SetActiveRecursively(false);
 			}
-			if(Level==8)
+			if(unlockedLevel==8)
 			{
 			btn1.SetActiveRecursively(true);
 			btn2.SetActiveRecursively(true);
@@ -186,7 +185,7 @@ public class LevelSelection : MonoBehaviour {
 	/// </summary>
 	void play()
 	{
-		play1=true;
+		playing=true;
 		lodingpage.SetActiveRecursively(true);
 		btn1.SetActiveRecursively(false);
 		btn2.SetActiveRecursively(false);

@@ -5,24 +5,24 @@ public class LevelSelectionunlimited : MonoBehaviour {
 
 	public GameObject lodingpage;
 	public GameObject btn1;
-	private bool play1;
-	private int Level;
+	private bool playing;
+	private int savedLevel;
 	private int level=1;
 	// Use this for initialization
 	void Start () 
 	{
 		// This menu outlives the scene load, so Start runs only once for it.
 		DontDestroyOnLoad(gameObject);
-		Level = PlayerPrefs.GetInt("Level");
+		savedLevel = PlayerPrefs.GetInt("Level");
 
 
-		play1 = false;
+		playing = false;
 		btn1.SetActive(true);
 	}
 	
 	private void play()
 	{
-		play1 = true;
+		playing = true;
 		lodingpage.SetActive(true);
 		btn1.SetActive(false);
 		StartCoroutine(LoadSelectLevel());
